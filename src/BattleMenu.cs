@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class BattleMenu : MonoBehaviour {
+
+	private GUILayer gLayer;
+	
+	// Use this for initialization
+	void Start () {
+		gLayer = Camera.main.GetComponent<GUILayer>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+ 
+        if (Input.touchCount > 0){
+            if(Input.GetTouch(0).phase == TouchPhase.Canceled){
+	            if (Input.GetTouch(0).phase == TouchPhase.Canceled){
+		            // Looks only at the first touch, and only when its phase is Canceled. The GUI
+		            // element under it then gets OnMouseDown as if it had been clicked.
+		            GUIElement hit = gLayer.HitTest(Input.GetTouch(0).position);
+	                if(hit){
+	                    hit.SendMessage("OnMouseDown");
+	                }
+	            }
+        	}
+		}
+	}
+}
