@@ -90,8 +90,7 @@ public class BattleManager : MonoBehaviour {
             // Enemy count is 2 to 3, or 2 to 8 in the fighter scene.
             int enemyNum = Random.Range(2,num);
             for(int i = 0; i < enemyNum; i++){
-                // Range(0,3) never picks index 3, so "ngc" never appears in random battles.
-                int ran = Random.Range(0,3);
+                int ran = Random.Range(0,ships.Length);
                 // bossLevel acts as a floor. Without a boss the level is 1 or 2.
                 int diffLvl = Mathf.Max(combatState.bossLevel, Random.Range(1,3));
                 SpawnEnemy(ships[ran], diffLvl);

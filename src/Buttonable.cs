@@ -44,7 +44,8 @@ public class Buttonable : MonoBehaviour {
 			// originalGUIText must be captured before setText, which overwrites the label.
 			originalGUIText = textValue.text;
 			setText();
-			CheckMax(PlayerPrefs.GetInt(upgradeType), FindLimit(upgradeType));
+			// Passes the count before the last purchase, as performPurchase does.
+			CheckMax(PlayerPrefs.GetInt(upgradeType) - 1, FindLimit(upgradeType));
 		}
 	}
 	

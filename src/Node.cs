@@ -179,7 +179,7 @@ public class Node : MonoBehaviour {
 	
 	public void paintPink(){
 		GetComponent<SpriteRenderer>().color = pink;
-		nodeStatus = "orange";
+		nodeStatus = "pink";
 	}
 	
 	/// <summary>

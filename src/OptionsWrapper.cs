@@ -17,10 +17,11 @@ public class OptionsWrapper : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The X key clears every preference; "paid" is deleted with the rest, so the check that
-		// follows always picks 1000 credits.
+		// The X key clears every preference but "paid", which the check that follows reads.
 		if (Input.GetKeyDown(KeyCode.X)) {
+			int paid = PlayerPrefs.GetInt("paid");
 			PlayerPrefs.DeleteAll ();
+			PlayerPrefs.SetInt("paid", paid);
 			if (PlayerPrefs.GetInt("paid") != 1) {
 				PlayerPrefs.SetInt("credits", 1000);
 			}

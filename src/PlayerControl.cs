@@ -198,7 +198,9 @@ public class PlayerControl : Ship {
     {
         if (Input.GetKeyDown(KeyCode.X))
         {
+            int paid = PlayerPrefs.GetInt("paid");
             PlayerPrefs.DeleteAll();
+            PlayerPrefs.SetInt("paid", paid);
             LoadPlayerPrefs();
             // Reset grants 1000 credits, or 5000 when "paid" equals 1.
             if (PlayerPrefs.GetInt("paid") != 1)

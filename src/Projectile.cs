@@ -43,11 +43,6 @@ public class Projectile : Movable {
         {
             ship = col.gameObject.GetComponent<Ship>();
         }
-        // Refreshes the HUD before damage is applied, so it shows the previous value.
-        if (col.gameObject.tag == "Player")
-        {
-            col.gameObject.GetComponent<PlayerControl>().updateGUI();
-        }
      	// Lasers hit only the opposing main side; fighters are ignored.
      	if (gameObject.tag == "Laser"){
             if ( shotBy == "Player" && col.gameObject.tag == "Enemy"){
@@ -121,6 +116,10 @@ public class Projectile : Movable {
             }
                 
         }
-            
+        // Refreshes the HUD after the damage above, so it shows the new value.
+        if (col.gameObject.tag == "Player")
+        {
+            col.gameObject.GetComponent<PlayerControl>().updateGUI();
+        }
     }
 }

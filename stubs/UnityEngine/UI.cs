@@ -1,0 +1,5 @@
+// Stand-in for the game engine's UI namespace, which PortraitManager imports and uses nothing from.
+namespace UnityEngine.UI {
+	internal static class Namespace {
+	}
+}
