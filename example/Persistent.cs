@@ -40,13 +40,14 @@ public static partial class Levels {
 
 		manager.main_options = Panel("OptionsScreen", buttons.transform);
 		for (int i = 0; i < options.Length; i++) {
-			Label(options[i] == "Control" ? "Control Preference (S)" : options[i] + " (S)", "", manager.main_options.transform, 0.5f, 0.8f - i * 0.12f);
+			Label(options[i] == "Control" ? "Control Preference (S)" : options[i] + " (S)", "", manager.main_options.transform, 0.5f, 0.8f - i * 0.12f).gameObject.AddComponent<GUITextFadeIn>();
 			Button(options[i], "Options_" + options[i], manager.main_options.transform, 0.3f, 0.8f - i * 0.12f);
 		}
 		GameObject combatDialogue = Make("Combat Dialogue", manager.main_options.transform, 0.3f, 0.2f);
 		combatDialogue.AddComponent<GUIText>();
 		combatDialogue.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 320, 60);
 		combatDialogue.AddComponent<Battle_Dialogue_OnOff>();
+		combatDialogue.AddComponent<GUITextFadeIn>();
 
 		manager.main_battleMenu = Panel("BattleMenu", buttons.transform);
 		manager.main_battleMenu.AddComponent<BattleMenu>();
