@@ -26,6 +26,10 @@ public static partial class Levels {
 		NavNode ending = Node(second, "05 - The Last Light", 1, 2, true);
 		ending.ending = true;
 		ending.endingType = "B";
+		string[] places = { "06 - The Ridge", "07 - The Valley", "08 - The Summit" };
+		for (int i = 0; i < places.Length; i++) {
+			Node(Sequence(i + 3), places[i], 0, 0, true);
+		}
 
 		Make("NavPlayer");
 		string[] routes = { "A", "B", "C" };

@@ -42,6 +42,7 @@ public class MainSoundEffectsHelper : MonoBehaviour
         if (Instance != null) {
 			Debug.Log("multiple instances of soundEffects");
 			Destroy(gameObject);
+			return;
 		}
 		Instance = this;
    }
