@@ -207,11 +207,11 @@ public class StoryTests {
 
 	[Fact]
 	public void ChapterBeepsAndRestartsReadingAtItsLineOfBookOne() {
-		string intro = Path.Combine(AppContext.BaseDirectory, "Resources", "Scripts", "1", "intro.txt");
-		string story = File.ReadAllText(intro);
-		File.WriteAllText(intro, string.Concat(Enumerable.Repeat("Kes: Waiting.\n", 221)) + "Kes: Chapter one.\n");
+		string chapters = Path.Combine(AppContext.BaseDirectory, "Resources", "Scripts", "1", "chapters.txt");
+		File.WriteAllText(chapters, string.Concat(Enumerable.Repeat("Kes: Waiting.\n", 221)) + "Kes: Chapter one.\n");
 		try {
 			NewGame();
+			GameObject.Find("DialogueManager").GetComponent<DialogueManager>().scriptName = "chapters";
 			Play.Click("Chapters");
 			Host.Run(1.5f);
 			Play.Click("Chapter 1");
@@ -220,7 +220,7 @@ public class StoryTests {
 			Assert.Equal("Kes: Chapter one.", Text());
 			Assert.Equal(221, PlayerPrefs.GetInt("lineNumber"));
 		} finally {
-			File.WriteAllText(intro, story);
+			File.Delete(chapters);
 		}
 	}
 
