@@ -34,7 +34,7 @@ namespace UnityEngine {
 		public static bool QuitRequested { get { return Application.quit; } }
 
 		public static void Reset(int seed) {
-			foreach (GameObject g in objects) Kill(g);
+			foreach (GameObject g in objects.ToList()) Kill(g);
 			objects.Clear();
 			destroys.Clear();
 			routines.Clear();
