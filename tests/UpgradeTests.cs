@@ -115,8 +115,7 @@ public class UpgradeTests {
 		Host.Run(0.5f);
 		Play.Click("Map");
 		Host.Run(0.5f);
-		// As the Navigation level's Nav_Upgrade button does.
-		GameObject.Find("ButtonManager").GetComponent<ButtonManager>().Nav_Upgrade();
+		Play.Click("Upgrade");
 		Host.Run(2.5f);
 		Assert.Equal("Upgrade_Fighters", Application.loadedLevelName);
 		Play.Tap("f_combat_speed");
@@ -130,16 +129,6 @@ public class UpgradeTests {
 	[Fact]
 	public void PurchaseShowsInTheNextBattle() {
 		Play.Boot();
-		// Until the Battle level is laid out here, the layout hook adds the Player it needs.
-		System.Action<string> layout = Host.LevelLayout;
-		Host.LevelLayout = level => {
-			layout(level);
-			if (level == "Battle" && !GameObject.FindGameObjectWithTag("Player")) {
-				GameObject player = new GameObject("Player");
-				player.tag = "Player";
-				player.AddComponent<PlayerControl>();
-			}
-		};
 		PlayerPrefs.SetInt("combat_shield", 3);
 		Shop();
 		Play.Tap("combat_shield");
@@ -151,5 +140,6 @@ public class UpgradeTests {
 		Host.Run(1.5f);
 		Assert.Equal("Battle", Application.loadedLevelName);
 		Assert.Equal(120, GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>().shield);
+		Assert.Empty(Host.Exceptions);
 	}
 }
