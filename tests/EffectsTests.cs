@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -17,6 +18,23 @@ public class EffectsTests {
 
 	static string[] OneShots() {
 		return Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Where(a => a.name == "One shot audio").Select(a => a.clip.name).ToArray();
+	}
+
+	static string[] Volumes() {
+		return Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>().Where(a => a.name == "One shot audio").Select(a => a.clip.name + " " + a.volume).ToArray();
+	}
+
+	/// <summary>Main Menu, Battles, then the given button, and waits for the level.</summary>
+	static void Enter(string button, float wait) {
+		Play.Click("Battles");
+		Host.Run(0.5f);
+		Play.Click(button);
+		Host.Run(wait);
+	}
+
+	/// <summary>A copy of the shot, fired by the given side, laid on the target.</summary>
+	static void Hit(Rigidbody2D shot, string by, Transform at) {
+		((Rigidbody2D)Object.Instantiate(shot, at.position, Quaternion.identity)).GetComponent<Projectile>().shotBy = by;
 	}
 
 	[Fact]
@@ -79,6 +97,35 @@ public class EffectsTests {
 	}
 
 	[Fact]
+	public void ShopSoundsPlayAtFullAndBattleSoundsAtTheirVolumesUntilSfxIsOff() {
+		Play.Boot();
+		Enter("Upgrades", 2.5f);
+		Play.Tap("combat_shield");
+		UpgradeSoundHelper.Instance.Error();
+		UpgradeSoundHelper.Instance.Beep();
+		Assert.Equal(new[] { "purchase 1", "error 1", "beep 1" }, Volumes());
+
+		Play.Click("Back");
+		Host.Run(0.5f);
+		Enter("Warship", 1.5f);
+		Transform player = GameObject.FindGameObjectWithTag("Player").transform, enemy = Tagged("Enemy")[0].transform;
+		Rigidbody2D laser = player.GetComponent<PlayerControl>().laser, knife = player.GetComponent<PlayerControl>().missile;
+		Play.Click("shoot");
+		Host.Run(0.6f);
+		Hit(laser, "Player", enemy);
+		Hit(knife, "Player", enemy);
+		Hit(knife, "Enemy", player);
+		Host.Run(0.05f);
+		Assert.Superset(new HashSet<string> { "main_laser_charge 0.5", "main_laser 0.5", "explosion 0.7", "explosion 0.4", "explosion 0.2" }, new HashSet<string>(Volumes()));
+		PlayerPrefs.SetString("Options_SFX", "Off");
+		Host.Run(1);
+		Play.Click("shoot");
+		Host.Run(0.6f);
+		Assert.Empty(Volumes());
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
 	public void EffectsSpinDriftSpawnFollowAndGoInTime() {
 		Host.Reset(1);
 		SpriteRenderer blood = Levels.Make("Blood").AddComponent<SpriteRenderer>();
@@ -92,6 +139,14 @@ public class EffectsTests {
 		Rigidbody2D body = ship.gameObject.AddComponent<Rigidbody2D>();
 		ship.speed = 10;
 		ship.limit = 0.1f;
+		SpriteRenderer screen = Levels.Make("Screen").AddComponent<SpriteRenderer>();
+		screen.gameObject.AddComponent<ScreenEffect>();
+		GameObject shield = Levels.Make("ShieldEffect");
+		shield.AddComponent<SpriteRenderer>();
+		shield.AddComponent<DamageEffect>();
+		Host.Prefab(shield);
+		SpriteRenderer[] hits = { Levels.Make("Hit").AddComponent<SpriteRenderer>(), ((GameObject)Object.Instantiate(shield)).GetComponent<SpriteRenderer>() };
+		hits[0].gameObject.AddComponent<DamageEffect>();
 
 		GameObject planet = Levels.Make("Planet");
 		planet.tag = "Planet";
@@ -122,8 +177,17 @@ public class EffectsTests {
 		float turn = Angle(rock);
 		Assert.NotEqual(0, turn);
 		Assert.Single(Tagged("Enemy"));
+		Assert.Equal(new Color(1, 1, 1, 1), screen.color);
+		Assert.Equal(new Color(0, 0.8f, 1, 1), hits[0].color);
+		Assert.Equal(new Color(0, 1, 0.6f, 1), hits[1].color);
 
-		Host.Run(1);
+		Host.Run(0.5f);
+		Assert.InRange(screen.color.a, 0.45f, 0.55f);
+		Assert.All(hits, h => Assert.InRange(h.color.a, 0.45f, 0.55f));
+		Assert.All(hits, h => Assert.InRange(h.transform.position.y, 1.5f, 1.6f));
+		Host.Run(0.5f);
+		Assert.False(screen);
+		Assert.All(hits, h => Assert.False(h));
 		Assert.Equal(100 * 61 / 60f, Angle(spinner), 0.01);
 		Assert.Equal(61 * turn, Angle(rock), 0.01);
 		Assert.True(ship.limit <= 0);
@@ -155,6 +219,45 @@ public class EffectsTests {
 		Assert.True(blood);
 		Host.Run(0.4f);
 		Assert.False(blood);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void BattleBlastsSparksAndTouchMarkersGoInTime() {
+		Play.Boot();
+		Enter("Warship", 1.5f);
+		Host.Tap(640, 630);
+		Ship enemy = Tagged("Enemy")[0].GetComponent<Ship>();
+		Vector3 at = enemy.transform.position;
+		enemy.handleDamage(1000);
+		GameObject blast = GameObject.Find("explosion(Clone)"), spark = GameObject.Find("spark(Clone)"), touch = GameObject.Find("TouchEffect(Clone)");
+		Assert.Equal(new Vector3(6, 6, 1), blast.transform.localScale);
+		Assert.Equal(new Vector3(3, 3, 1), VisualEffects.Instance.explosion.transform.localScale);
+		Assert.Equal(at, spark.transform.position);
+		Host.Run(0.45f);
+		Assert.True(spark);
+		Host.Run(0.1f);
+		Assert.False(spark);
+		Assert.True(blast);
+		Host.Run(0.5f);
+		Assert.False(blast);
+		Host.Run(0.6f);
+		Assert.True(touch);
+		Host.Run(0.1f);
+		Assert.False(touch);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void RouteIconsShowEachRoutesScore() {
+		Play.Boot();
+		Play.Click("New Game");
+		Host.Run(0.5f);
+		PlayerPrefs.SetInt("RouteA", 5);
+		PlayerPrefs.SetInt("RouteC", 1);
+		Play.Click("Map");
+		Host.Run(0.5f);
+		Assert.Equal(new[] { 0.3f, 0.15f, 0.18f }, new[] { "RouteA", "RouteB", "RouteC" }.Select(n => GameObject.Find(n).guiTexture.color.a));
 		Assert.Empty(Host.Exceptions);
 	}
 
@@ -258,9 +361,16 @@ public class EffectsTests {
 	}
 
 	[Fact]
-	public void PersistentObjectsSurviveLoadsAndDebugKeysClearResetAndLeave() {
+	public void PersistentObjectsSurviveLoadsAndDebugKeysWinClearResetAndLeave() {
 		Play.Boot();
 		Object[] kept = persistent.Select(t => Object.FindObjectsOfType(t)[0]).ToArray();
+		Enter("Warship", 1.5f);
+		Host.Key(KeyCode.V);
+		Host.Frame();
+		Assert.True(GameObject.Find("GameWin"));
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(new[] { "Damage", "Turns", "HP", "Total" }, new[] { "Score0", "Score1", "Score2", "Score3" }.Select(Play.Text));
+		Play.Click("Return");
 		Play.Click("New Game");
 		Host.Run(0.5f);
 		Assert.Equal("Dialogue", Application.loadedLevelName);
