@@ -362,7 +362,7 @@ public class BattleTests {
 	}
 
 	[Fact]
-	public void EachKillTellsTheEnemiesLeftAndTheLastBringsTheWinPanel() {
+	public void EachKillTellsTheEnemiesLeftUnlessCombatDialogueIsOffAndTheLastBringsTheWinPanel() {
 		Play.Boot();
 		Story("crf,ngc,aug", 0);
 		Ship[] enemies = Enemies();
@@ -373,6 +373,9 @@ public class BattleTests {
 		Host.Run(2.1f);
 		Assert.Equal("Computer: One enemy remaining.", Play.Text("Text"));
 		Assert.Null(GameObject.Find("Continue"));
+		PlayerPrefs.SetInt("CombatDialogue", 0);
+		Player().handleDamage(Player().shield + 1);
+		Assert.Equal("Computer: One enemy remaining.", Play.Text("Text"));
 		enemies[2].handleDamage(1000);
 		Host.Run(2.1f);
 		Assert.True(GameObject.Find("Continue"));
