@@ -143,7 +143,7 @@ public class StoryTests {
 	}
 
 	[Fact]
-	public void MapWalksToOpenNodesAndSwitchesSequences() {
+	public void MapWalksToOpenNodesSwitchesSequencesAndGoesBackToTheMenu() {
 		NewGame();
 		Go("Map");
 		Assert.Equal(new Vector3(-2, 0, 0), Player());
@@ -162,6 +162,8 @@ public class StoryTests {
 		Assert.Equal("04 - The Outpost", Play.Text("CityTitle"));
 		Go("Prev");
 		Assert.Equal("01 - The Mechanic", Play.Text("CityTitle"));
+		Go("Menu");
+		Assert.Equal("Main Menu", Application.loadedLevelName);
 		Assert.Empty(Host.Exceptions);
 	}
 
