@@ -135,8 +135,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 
-		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
-
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 
 		internal Component Copy() {
