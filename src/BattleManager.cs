@@ -39,7 +39,7 @@ public class BattleManager : MonoBehaviour {
             GameObject.Find("Joystick").SetActive(false);
         }
 
-        diff = PlayerPrefs.GetInt("Options_Difficulty");
+        diff = PlayerPrefs.GetInt("Options_Difficulty", 1);
         ChooseBattleBack();
         SpawnPlayer();
         SpawnEnemies();
@@ -198,10 +198,10 @@ public class BattleManager : MonoBehaviour {
                 fighter.shield = fighter.shield * 2;
             }
 
-            // Removes 0.6/difficulty of the value, e.g. 60% at difficulty 1 or 15% at 4. An
-            // Options_Difficulty of 0 makes the divisor infinite.
-            fighter.hull -= Mathf.FloorToInt(fighter.hull * (0.6f / PlayerPrefs.GetInt("Options_Difficulty")) );
-            fighter.shield -= Mathf.FloorToInt(fighter.shield * (0.6f / PlayerPrefs.GetInt("Options_Difficulty")) );
+            // Removes 0.6/difficulty of the value, e.g. 60% at difficulty 1 or 15% at 4. A missing
+            // Options_Difficulty counts as 1, the options' default.
+            fighter.hull -= Mathf.FloorToInt(fighter.hull * (0.6f / PlayerPrefs.GetInt("Options_Difficulty", 1)) );
+            fighter.shield -= Mathf.FloorToInt(fighter.shield * (0.6f / PlayerPrefs.GetInt("Options_Difficulty", 1)) );
         }
     }
 }

@@ -138,12 +138,12 @@ public class BattleTests {
 	[Fact]
 	public void FighterBattleBurstsSlowsTimeAndDashes() {
 		Play.Boot();
-		PlayerPrefs.SetInt("Options_Difficulty", 1);
 		PlayerPrefs.SetInt("f_combat_hull", 12);
 		PlayerControl player = Enter("Fighter");
 		Assert.Equal(new[] { 1, 12, 36 }, new[] { player.laser_dmg, player.shield, player.hull });
 		Assert.Equal(720, Play.Text("PlayerHull").Length);
 		Assert.All(Enemies(), e => Assert.IsType<Fighter>(e));
+		Assert.All(Enemies(), e => Assert.Contains((e.hull, e.shield), new[] { (15, 5), (29, 10) }));
 		Ship target = Enemies()[0];
 		Place(target, player.transform.position + player.transform.right * 4, -player.transform.right);
 		int armour = target.shield + target.hull;
