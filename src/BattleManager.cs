@@ -39,6 +39,7 @@ public class BattleManager : MonoBehaviour {
             GameObject.Find("Joystick").SetActive(false);
         }
 
+        // A missing Options_Difficulty counts as 1, the options' default.
         diff = PlayerPrefs.GetInt("Options_Difficulty", 1);
         ChooseBattleBack();
         SpawnPlayer();
@@ -198,10 +199,9 @@ public class BattleManager : MonoBehaviour {
                 fighter.shield = fighter.shield * 2;
             }
 
-            // Removes 0.6/difficulty of the value, e.g. 60% at difficulty 1 or 15% at 4. A missing
-            // Options_Difficulty counts as 1, the options' default.
-            fighter.hull -= Mathf.FloorToInt(fighter.hull * (0.6f / PlayerPrefs.GetInt("Options_Difficulty", 1)) );
-            fighter.shield -= Mathf.FloorToInt(fighter.shield * (0.6f / PlayerPrefs.GetInt("Options_Difficulty", 1)) );
+            // Removes 0.6/difficulty of the value, e.g. 60% at difficulty 1 or 15% at 4.
+            fighter.hull -= Mathf.FloorToInt(fighter.hull * (0.6f / diff) );
+            fighter.shield -= Mathf.FloorToInt(fighter.shield * (0.6f / diff) );
         }
     }
 }
