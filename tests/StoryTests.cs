@@ -1,6 +1,4 @@
 // The story jobs, played from the start through the Dialogue and Navigation levels.
-using System;
-using System.IO;
 using System.Linq;
 using ChartboostSDK;
 using UnityEngine;
@@ -209,21 +207,18 @@ public class StoryTests {
 
 	[Fact]
 	public void ChapterBeepsAndRestartsReadingAtItsLineOfBookOne() {
-		string chapters = Path.Combine(AppContext.BaseDirectory, "Resources", "Scripts", "1", "chapters.txt");
-		File.WriteAllText(chapters, string.Concat(Enumerable.Repeat("Kes: Waiting.\n", 221)) + "Kes: Chapter one.\n");
-		try {
-			NewGame();
-			GameObject.Find("DialogueManager").GetComponent<DialogueManager>().scriptName = "chapters";
-			Play.Click("Chapters");
-			Host.Run(1.5f);
-			Play.Click("Chapter 1");
-			Assert.Equal("beep-glitchy", GameObject.Find("One shot audio").audio.clip.name);
-			Host.Run(0.5f);
-			Assert.Equal("Kes: Chapter one.", Text());
-			Assert.Equal(221, PlayerPrefs.GetInt("lineNumber"));
-		} finally {
-			File.Delete(chapters);
-		}
+		NewGame();
+		Play.Click("Chapters");
+		Host.Run(1.5f);
+		Play.Click("Chapter 7");
+		Assert.Equal("beep-glitchy", GameObject.Find("One shot audio").audio.clip.name);
+		Host.Run(0.5f);
+		Assert.Equal("Kes: The summit at last.", Text());
+		Assert.Equal(9574, PlayerPrefs.GetInt("lineNumber"));
+		Taps(1);
+		Host.Run(1);
+		Assert.Equal("Navigation", Application.loadedLevelName);
+		Assert.True(GameObject.Find("02 - The Docks").GetComponent<Node>().walkable);
 	}
 
 	[Fact]
