@@ -14,10 +14,10 @@ public class BattleMenu : MonoBehaviour {
 		
  
         if (Input.touchCount > 0){
-            if(Input.GetTouch(0).phase == TouchPhase.Canceled){
-	            if (Input.GetTouch(0).phase == TouchPhase.Canceled){
-		            // Looks only at the first touch, and only when its phase is Canceled. The GUI
-		            // element under it then gets OnMouseDown as if it had been clicked.
+            if(Input.GetTouch(0).phase == TouchPhase.Began){
+	            if (Input.GetTouch(0).phase == TouchPhase.Began){
+		            // Looks only at the first touch, when it begins. The GUI element under it then gets
+		            // OnMouseDown as if it had been clicked.
 		            GUIElement hit = gLayer.HitTest(Input.GetTouch(0).position);
 	                if(hit){
 	                    hit.SendMessage("OnMouseDown");

@@ -136,7 +136,7 @@ public class Enemy : Ship {
         if(shootTimer > shootInterval)
         {
             // Each shot retargets the wander point to where the player is at that moment.
-            rotateTarget = player.position;
+            if (player) rotateTarget = player.position;
             StartCoroutine("DefaultFire");
             igniteEffect.color = igniteColor;
             igniteAnim.Play("pulser", -1, 0f);

@@ -15,8 +15,8 @@ public class GUITextureScale : MonoBehaviour {
 		float textureRatio = textureWidth / textureHeight;
 		float insetHeight, insetWidth;
 		if(textureRatio <= screenRatio){
-			insetHeight = screenWidth * textureRatio / widthSize;
-			insetWidth = screenHeight * textureRatio / heightSize;
+			insetHeight = screenHeight / heightSize;
+			insetWidth = insetHeight * textureRatio;
 		} else {
 			// Textures wider than the screen ratio take 1/widthSize of the screen width and keep
 			// their aspect: 1920 px, widthSize 4 and ratio 2 give 480 by 240.

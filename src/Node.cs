@@ -54,7 +54,7 @@ public class Node : MonoBehaviour {
 	void Start () {
 		green = new Color(0,1,0.7f, 0.4f);
 		white = new Color(1,1,1, 0.4f);
-		orange = new Color(1,0.7f,0, 4);
+		orange = new Color(1,0.7f,0, 0.4f);
 		pink = new Color(1,0,1, 0.5f);
 		grey= new Color(0.5f, 0.5f, 0.5f, 0.5f);
 		if(navigation){

@@ -17,8 +17,9 @@ public class OptionsWrapper : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The X key clears every preference but "paid", which the check that follows reads.
-		if (Input.GetKeyDown(KeyCode.X)) {
+		// In development builds the X key clears every preference but "paid", which the check that
+		// follows reads.
+		if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.X)) {
 			int paid = PlayerPrefs.GetInt("paid");
 			PlayerPrefs.DeleteAll ();
 			PlayerPrefs.SetInt("paid", paid);

@@ -189,14 +189,14 @@ public class PlayerControl : Ship {
             GetClickControl();
         }
 
-        // Debug keys: X resets saved data, V forces a win.
+        // Debug keys, in development builds only: X resets saved data, V forces a win.
         ClearPrefs();
         Victory();
     }
 
     void ClearPrefs()
     {
-        if (Input.GetKeyDown(KeyCode.X))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.X))
         {
             int paid = PlayerPrefs.GetInt("paid");
             PlayerPrefs.DeleteAll();
@@ -215,7 +215,7 @@ public class PlayerControl : Ship {
     }
     void Victory()
     {
-        if (Input.GetKeyDown(KeyCode.V))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.V))
         {
             gameWin.SetActive(true);
             Time.timeScale = 0;
@@ -240,13 +240,11 @@ public class PlayerControl : Ship {
     {
         joyx = joystick.guiTexture.pixelInset.x - joystickPos.defaultRect.x;
         joyy = joystick.guiTexture.pixelInset.y - joystickPos.defaultRect.y;
-        // Ignores input while either axis is exactly centred, so purely horizontal or vertical
-        // pushes do nothing.
-        if (joyx != 0 && joyy != 0)
+        // Ignores input only while both axes are centred.
+        if (joyx != 0 || joyy != 0)
         {
-            // Pixel offset used as a world point; a direction only when the ship is near the
-            // origin.
-            rotateTarget = new Vector3(joyx, joyy, 1);
+            // The pixel offset is a direction from the ship.
+            rotateTarget = transform.position + new Vector3(joyx, joyy, 1);
             rotateTime = 0.3f;
         }
     }
@@ -356,9 +354,8 @@ public class PlayerControl : Ship {
         {
             if (shield < max_shield)
             {
-                // Regains 2% of max shield per tick, floored; a max under 50 gives zero, and the
-                // value can pass the max.
-                shield += Mathf.FloorToInt(max_shield * 0.02f);
+                // Regains 2% of max shield per tick, floored but at least 1, up to the max.
+                shield = Mathf.Min(shield + Mathf.Max(1, Mathf.FloorToInt(max_shield * 0.02f)), max_shield);
                 updateGUI();
             }
             rechargeInterval = temp_rechargeInterval;
@@ -471,9 +468,9 @@ public class PlayerControl : Ship {
         }
     }
     public void Action_Repair(){
-        // Heals only if the full amount stays below max; a nearly full hull gets nothing.
-        if ( main_repair + hull < max_hull ){
-            Repair(main_repair);
+        // Heals a damaged hull by the repair amount, up to its max.
+        if ( hull < max_hull ){
+            Repair(Mathf.Min(main_repair, max_hull - hull));
             interval_repair = temp_interval_repair;
             BattleSounds.Instance.MainRepair();
         }

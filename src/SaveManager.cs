@@ -64,7 +64,7 @@ public class SaveManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKeyDown(KeyCode.C)) {
+		if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.C)) {
 			PlayerPrefs.DeleteAll ();
 			Debug.Log ("All PlayerPrefs Cleared!");
 		}

@@ -141,6 +141,9 @@ public class BattleTests {
 		PlayerPrefs.SetInt("f_combat_hull", 12);
 		PlayerControl player = Enter("Fighter");
 		Assert.Equal(new[] { 1, 12, 36 }, new[] { player.laser_dmg, player.shield, player.hull });
+		player.shield = 11;
+		Host.Run(1.1f);
+		Assert.Equal(12, player.shield);
 		Assert.Equal(720, Play.Text("PlayerHull").Length);
 		Assert.All(Enemies(), e => Assert.IsType<Fighter>(e));
 		Assert.All(Enemies(), e => Assert.Contains((e.hull, e.shield), new[] { (15, 5), (29, 10) }));
@@ -187,10 +190,14 @@ public class BattleTests {
 		Host.Run(0.5f);
 		PlayerPrefs.SetString("Options_Control", "Joystick");
 		player = Enter("Warship");
+		Place(player, new Vector3(-15, 8, 0), Vector3.right);
 		Host.Tap(204, 176);
 		Host.Run(0.3f);
-		to = new Vector3(65, 65, 0) - player.transform.position;
+		to = new Vector3(65, 65, 0);
 		Assert.True(Along(player.transform.right, to) > 0.99f * to.magnitude);
+		Host.Tap(139, 46);
+		Host.Run(0.3f);
+		Assert.True(-player.transform.right.y > 0.99f);
 		Assert.Null(GameObject.Find("TouchEffect(Clone)"));
 		Play.Tap("shoot");
 		Host.Run(0.6f);
@@ -340,7 +347,11 @@ public class BattleTests {
 	[Fact]
 	public void AbilitiesActOnceAWhileAndTheArmorHoldsForTheRepairLevel() {
 		Play.Boot();
+		PlayerPrefs.SetInt("combat_shield", 4);
 		PlayerControl player = Enter("Warship");
+		player.shield = 119;
+		Host.Run(1.1f);
+		Assert.Equal(120, player.shield);
 		foreach (string ability in new[] { "missile", "dsquad", "asquad", "repair", "missile", "dsquad", "asquad", "repair" }) Play.Click(ability);
 		Host.Run(1.1f);
 		Assert.Equal(5, Shots("Player").Length);

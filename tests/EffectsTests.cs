@@ -269,6 +269,9 @@ public class EffectsTests {
 		art.texture = new Texture2D { width = 200, height = 50 };
 		art.gameObject.AddComponent<GUITextureScale>().widthSize = 4;
 		art.gameObject.AddComponent<GuiRatioFixer>();
+		GUITexture tall = Levels.Make("Tall").AddComponent<GUITexture>();
+		tall.texture = new Texture2D { width = 50, height = 100 };
+		tall.gameObject.AddComponent<GUITextureScale>().heightSize = 4;
 		GUIText font = Levels.Label("Font", "");
 		font.gameObject.AddComponent<FontSize>().custom = 32;
 		GUIText count = Levels.Label("Count", "");
@@ -283,6 +286,7 @@ public class EffectsTests {
 
 		Host.Run(0.25f);
 		Assert.Equal(new Rect(0, 0, 256, 64), art.pixelInset);
+		Assert.Equal(new Rect(0, 0, 96, 192), tall.pixelInset);
 		Assert.Equal(4 / 3f, art.transform.localScale.x, 3);
 		Assert.Equal(32, font.fontSize);
 		Assert.Equal(20, count.fontSize);
@@ -365,6 +369,12 @@ public class EffectsTests {
 		Play.Boot();
 		Object[] kept = persistent.Select(t => Object.FindObjectsOfType(t)[0]).ToArray();
 		Enter("Warship", 1.5f);
+		Host.SetDebugBuild(false);
+		foreach (KeyCode key in new[] { KeyCode.V, KeyCode.X, KeyCode.C }) Host.Key(key);
+		Assert.False(GameObject.Find("GameWin"));
+		Assert.Equal(0, PlayerPrefs.GetInt("credits"));
+		Assert.True(PlayerPrefs.HasKey("Sequence"));
+		Host.SetDebugBuild(true);
 		Host.Key(KeyCode.V);
 		Host.Frame();
 		Assert.True(GameObject.Find("GameWin"));

@@ -115,6 +115,11 @@ public class MenuTests {
 			}
 			Assert.Equal(pick[1], Application.loadedLevelName);
 		}
+		Play.Boot();
+		Press("Battles");
+		Play.Tap("Warship");
+		Host.Run(1.5f);
+		Assert.Equal("Battle", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -51,6 +51,12 @@ namespace UnityEngine {
 			Input.Clear();
 			GUIUtility.hotControl = 0;
 			SetScreen(1280, 720);
+			Debug.isDebugBuild = true;
+		}
+
+		/// <summary>A development build, as the start runs by default, or a release build.</summary>
+		public static void SetDebugBuild(bool on) {
+			Debug.isDebugBuild = on;
 		}
 
 		public static void SetScreen(int width, int height) {

@@ -146,6 +146,8 @@ namespace UnityEngine {
 	}
 
 	public static class Debug {
+		public static bool isDebugBuild { get; internal set; } = true;
+
 		public static void Log(object message) { Console.Error.WriteLine(message); }
 
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }

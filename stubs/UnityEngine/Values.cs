@@ -109,6 +109,7 @@ namespace UnityEngine {
 		public const float Deg2Rad = (float)(Math.PI / 180);
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static int Max(params int[] values) { int m = values[0]; foreach (int v in values) m = Math.Max(m, v); return m; }
+		public static int Min(params int[] values) { int m = values[0]; foreach (int v in values) m = Math.Min(m, v); return m; }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
